@@ -415,7 +415,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
         /// <param name="name">The name.</param>
         /// <param name="dataType">Type of the data.</param>
         /// <returns></returns>
-        private static VBLocalVariablaDeclare GetVBTempVariable(string name, DataType dataType)
+        private VBLocalVariablaDeclare GetVBTempVariable(string name, DataType dataType)
         {
             // Name and dataType are not used; each call gets a new declaration with an empty
             // dictionary variable.

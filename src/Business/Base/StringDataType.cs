@@ -1,0 +1,13 @@
+namespace Jalnovik.EDS.ExcelAddIn.Business.Base
+{
+    /// <summary>
+    /// VB's String.
+    /// </summary>
+    public class StringDataType : DataType
+    {
+        public StringDataType()
+            : base("String")
+        {
+        }
+    }
+}
