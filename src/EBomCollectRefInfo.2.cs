@@ -8,7 +8,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
     /// <summary>
     /// Collects drawing references for EBOM sheets; the behaviour comes from CollectRefInfo.
     /// </summary>
-    public class EBomCollectRefInfo : CollectRefInfo
+    public partial class EBomCollectRefInfo : CollectRefInfo
     {
         #region CAReader
         const string _DRAWING = "Drawing";
@@ -16,12 +16,6 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
         public EBomCollectRefInfo()
         { }
 
-        /// <summary>
-        /// Passes the editor to the base class.
-        /// </summary>
-        public EBomCollectRefInfo(EditorInterface editor)
-            : base(editor)
-        { }
 
 
 

@@ -8,7 +8,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
     /// <summary>
     /// Gathers every entity of an EBOM sheet so references between them can be checked.
     /// </summary>
-    public class EBomCollectRefInfo : CollectRefInfo
+    public partial class EBomCollectRefInfo : CollectRefInfo
     {
         public EBomCollectRefInfo(EditorInterface container)
             : base(container)

@@ -2,7 +2,6 @@ using System;
 using Jalnovik.EDS.ExcelAddIn.Core.Const;
 using Jalnovik.EDS.ExcelAddIn.Business.Base.CompileBase;
 using Jalnovik.EDS.ExcelAddIn.Business.Base;
-using Jalnovik.EDS.ExcelAddIn.Commons.Enums;
 using Jalnovik.EDS.ExcelAddIn.DataEntity.EBom;
 using Jalnovik.EDS.ExcelAddIn.Core.Global;
 
@@ -12,17 +11,12 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
     /// Compiles the supported EBOM bill types into generated code from the worksheet data read for
     /// the current file type.
     /// </summary>
-    public class EBomCompileManager : CompilerMangaerBase
+    public partial class EBomCompileManager : CompilerMangaerBase
     {
         private EBomSingleEntity _excelData;
 
 
 
-        public EBomCompileManager(EditorInterface data)
-            : base(data)
-        {
-
-        }
 
         /// <summary>
         /// Relies on ReadData having set _excelData first; the compiler receives it as ExcelData.
@@ -100,6 +94,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                     _excelData = ebomAll.EBomM;
                     break;
             }
+            EditorInterface.EntGenerator = _excelData;
         }
     }
 }

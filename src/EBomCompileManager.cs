@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Jalnovik.EDS.ExcelAddIn.Business.Base;
 using Jalnovik.EDS.ExcelAddIn.DataEntity;
 using Jalnovik.EGI.PlatformService.Contract.Dto;
-using Microsoft.Office.Core;
 using Jalnovik.EDS.ExcelAddIn.DataEntity.EBom;
 using Jalnovik.EDS.ExcelAddIn.Core;
 using Jalnovik.EDS.ExcelAddIn.Core.Models;
@@ -19,7 +18,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
     /// <summary>
     /// Saves raw EBOM sheet data, writes the compiled class files and uploads the BOM structure.
     /// </summary>
-    public class EBomCompileManager : CompilerMangaerBase
+    public partial class EBomCompileManager : CompilerMangaerBase
     {
         public EBomCompileManager(EditorInterface editorInterface)
             : base(editorInterface)

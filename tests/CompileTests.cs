@@ -31,22 +31,11 @@ namespace EBomAddIn.Tests
             }.Compile();
         }
 
-        private static void AssertInOrder(string code, params string[] lines)
-        {
-            var at = 0;
-            foreach (var line in lines)
-            {
-                var next = code.IndexOf(line, at, StringComparison.Ordinal);
-                Assert.True(next >= 0, "missing after position " + at + ": " + line + "\n" + code);
-                at = next + line.Length;
-            }
-        }
-
         [Fact]
         public void CompilesTheSampleIntoTheGeneratedClass()
         {
             var code = Compile();
-            AssertInOrder(code, "Namespace EBom", "Public Class EBom100", "Inherits EBomRunItem", "Public Length As Object = 1200",
+            Sample.AssertInOrder(code, "Namespace EBom", "Public Class EBom100", "Inherits EBomRunItem", "Public Length As Object = 1200",
                 "Public Overrides Sub SelectSubPart()", "SaveParaValue(\"Area\", Area)",
                 "If PartNumber = \"C-100\" Or PartNumber = \"C-100A\" Or PartNumber = \"C-100B\" Then", "SelectPartNor2to4()",
                 "ElseIf PartNumber = \"C-200\" Then", "SelectPartNor5to6()", "ElseIf PartNumber = \"C-300\" Then", "SelectPartNor7to7()",
@@ -95,12 +84,12 @@ namespace EBomAddIn.Tests
             var part = new SubPartInfoEntity { PartNumber = "P-1", ParentMatSuffix = "A,B", ChildMatSuffix = "X,Y" };
             var plain = new CompileEBomPartInfo("PartInfo") { BomVariable = new VBBomItem(), OwnerFunction = new VBFunction("F") };
             plain.Compile(part);
-            AssertInOrder(GenCode(plain.OwnerFunction), "BomItem.PartNumber = \"P-1\"", concat);
+            Sample.AssertInOrder(GenCode(plain.OwnerFunction), "BomItem.PartNumber = \"P-1\"", concat);
 
             part.Data["Condition"] = "Length > 1000";
             var condition = new CompileEBomPartInfoCondition("PartInfo") { BomVariable = new VBBomItem(), OwnerFunction = new VBFunction("F") };
             condition.Compile(part);
-            AssertInOrder(GenCode(condition.OwnerFunction), "If Length > 1000 Then", "    " + concat, "End If");
+            Sample.AssertInOrder(GenCode(condition.OwnerFunction), "If Length > 1000 Then", "    " + concat, "End If");
 
             part.ChildMatSuffix = "X";
             var message = LanguageHelper.GetString("EBomCompiler_ParentAndChildMatSuffixColumnValueNotSymmetry");

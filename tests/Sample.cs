@@ -27,5 +27,19 @@ namespace EBomAddIn.Tests
         {
             return FileData.Load(PathOf("Config/EBom.config.json"), Open(workbook));
         }
+
+        /// <summary>
+        /// Asserts that the lines stand in the code in that order.
+        /// </summary>
+        public static void AssertInOrder(string code, params string[] lines)
+        {
+            var at = 0;
+            foreach (var line in lines)
+            {
+                var next = code.IndexOf(line, at, StringComparison.Ordinal);
+                Assert.True(next >= 0, "missing after position " + at + ": " + line + "\n" + code);
+                at = next + line.Length;
+            }
+        }
     }
 }

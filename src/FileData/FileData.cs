@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Jalnovik.EDS.ExcelAddIn.Business.Base;
 using Jalnovik.EDS.ExcelAddIn.Core.Const;
+using Jalnovik.EDS.ExcelAddIn.DataEntity.EBom;
 using Jalnovik.EGI.PlatformService.Contract.Dto;
 using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
@@ -35,6 +36,7 @@ namespace Velririx.EDS.EPD.File.Data
         public bool IsBlock { get; set; }
         public List<string> DbProperties { get; set; } = new List<string>();
         public string FilterDll { get; set; }
+        public EBOMSetEntity Setting { get; set; }
         public List<EpdRangeInfoDto> Ranges { get; set; } = new List<EpdRangeInfoDto>();
 
         [JsonIgnore]

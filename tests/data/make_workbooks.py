@@ -45,7 +45,8 @@ variants = {
     "no-title-number": {("EBOM", "A2"): None, ("EBOM", "B2"): None},
     "bad-qty": {("BOM", "E5"): "two"},
     "unknown-variable": {("BOM", "L7"): "V:Nope"},
-    "non-part-number": {("EBOM", "A23"): "non"},
+    "non-part-number": {("EBOM", "A23"): "non", ("EBOM", "D2"): "N"},
+    "unknown-part-number-type": {("EBOM", "A23"): "XYZ"},
     "condition": {("BOM", "C4"): None, ("BOM", "O4"): "Length > 1000"},
 }
 for name, changes in variants.items():

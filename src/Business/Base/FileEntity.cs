@@ -2,7 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Jalnovik.EDS.ExcelAddIn.DataEntity.EBom;
 using Jalnovik.EGI.PlatformService.Contract.Dto;
+using Newtonsoft.Json;
 using Velririx.EDS.EPD.File.Data;
 
 namespace Jalnovik.EDS.ExcelAddIn.Business.Base
@@ -14,6 +16,41 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.Base
     public class FileEntity
     {
         public List<EpdRangeInfoDto> ConfigList { get; set; }
+
+        /// <summary>
+        /// Lists of other modules' sheets; the EBOM reader leaves them null.
+        /// </summary>
+        public List<EntityBase> UserDefineParams { get; set; }
+        public List<EntityBase> ProcessBodys { get; set; }
+        public List<EntityBase> DrawingBomAndParts { get; set; }
+        public List<EntityBase> Out_PropertyBases { get; set; }
+        public List<EntityBase> FilterParams { get; set; }
+        public EntityBase LevelInfo { get; set; }
+        public EntityBase NomInfo { get; set; }
+
+        /// <summary>
+        /// The PartInfo range's entities, the same objects as the components' PartInfos.
+        /// </summary>
+        [JsonIgnore]
+        public List<SubPartInfoEntity> BomSubPartInfos
+        {
+            get { return GetEntityListFromCache<SubPartInfoEntity>(GetRangeConfigByFindName("PartInfo")); }
+        }
+
+        [JsonIgnore]
+        public string FilterDllContext
+        {
+            get { return FileData.Instance.FilterDll; }
+        }
+
+        /// <summary>
+        /// The entities of the Upload ranges, in the config's order.
+        /// </summary>
+        [JsonIgnore]
+        public List<EntityBase> UploadDataList
+        {
+            get { return GetEntityListFromCache<EntityBase>(GetRangeConfigListByFindName("Upload")); }
+        }
 
         /// <summary>
         /// The first range of that FindName as a one-item list, or null when there is none.

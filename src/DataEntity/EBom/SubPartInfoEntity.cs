@@ -1,4 +1,5 @@
 using Jalnovik.EDS.ExcelAddIn.DataEntityBase;
+using Jalnovik.EGI.PlatformService.Contract.Dto;
 
 namespace Jalnovik.EDS.ExcelAddIn.DataEntity.EBom
 {
@@ -15,5 +16,6 @@ namespace Jalnovik.EDS.ExcelAddIn.DataEntity.EBom
         public string ParaTo { get; set; }
         public string Drawing { get; set; }
         public string ComponentClass { get; set; }
+        public StandardPartDto PartInfo { get; set; }
     }
 }
