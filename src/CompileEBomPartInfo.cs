@@ -27,9 +27,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 !string.IsNullOrWhiteSpace(EntityObject.ParentMatSuffix))
             {
                 // Parent and child suffix lists are paired by position, so they must split into
-                // the same count, as "A,B" with "X,Y". A null child suffix throws a
-                // NullReferenceException here.
-                if (EntityObject.ParentMatSuffix.Split(',').Length != EntityObject.ChildMatSuffix.Split(',').Length)
+                // the same count, as "A,B" with "X,Y"; an empty child suffix is a mismatch too.
+                if (EntityObject.ChildMatSuffix == null || EntityObject.ParentMatSuffix.Split(',').Length != EntityObject.ChildMatSuffix.Split(',').Length)
                 {
                     throw new Exception(LanguageHelper.GetString("EBomCompiler_ParentAndChildMatSuffixColumnValueNotSymmetry"));
                 }
@@ -68,8 +67,9 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 !string.IsNullOrWhiteSpace(EntityObject.PartNumber) &&
                 !string.IsNullOrWhiteSpace(EntityObject.ParentMatSuffix))
             {
-                // Suffix lists are paired by position, so unequal counts are rejected.
-                if (EntityObject.ParentMatSuffix.Split(',').Length != EntityObject.ChildMatSuffix.Split(',').Length)
+                // Suffix lists are paired by position, so unequal counts and an empty child suffix
+                // are rejected.
+                if (EntityObject.ChildMatSuffix == null || EntityObject.ParentMatSuffix.Split(',').Length != EntityObject.ChildMatSuffix.Split(',').Length)
                 {
                     throw new Exception(LanguageHelper.GetString("EBomCompiler_ParentAndChildMatSuffixColumnValueNotSymmetry"));
                 }

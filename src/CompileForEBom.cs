@@ -201,9 +201,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                     {
                         if (spb.Data.TryGetValue("ID", out strid) && !pitemFilter.ContainsKey(strid))
                         {
-                            // The Data["ID"] indexer throws if any sub-part in the list has no ID
-                            // key, even though TryGetValue above allowed for that.
-                            pitemFilter.Add(strid, tcis[0].PartInfos.Where(p => p.Data["ID"] == strid).Cast<SubPartInfoEntity>().ToList());
+                            pitemFilter.Add(strid, tcis[0].PartInfos.Where(p => p.Data.ContainsKey("ID") && p.Data["ID"] == strid).Cast<SubPartInfoEntity>().ToList());
                         }
                     }
                     int ApplyToIndex = 0;
@@ -386,13 +384,11 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
             this.FunCombine.AddStatement(tempDic);
             //两个Split中间存放的数组变量
             var strTemp1 = this.GetVBTempVariable("strTemp1", new ClassType("String()"));
-            // Both Split results are declared under the name "strTemp1", so the generated code
-            // holds two locals with the same name.
-            var strTemp2 = this.GetVBTempVariable("strTemp1", new ClassType("String()"));
+            var strTemp2 = this.GetVBTempVariable("strTemp2", new ClassType("String()"));
 
-            //"父阶代替物料尾号表".Split("new Char() { "," }")
-            strTemp1.InitialValue = param1.VariableObj.Name + ".Split(\"new Char() { \",\" })";
-            strTemp2.InitialValue = param2.VariableObj.Name + ".Split(\"new Char() { \",\" })";
+            //"父阶代替物料尾号表".Split(new Char() { "," })
+            strTemp1.InitialValue = param1.VariableObj.Name + ".Split(new Char() { \",\" })";
+            strTemp2.InitialValue = param2.VariableObj.Name + ".Split(new Char() { \",\" })";
             this.FunCombine.AddStatement(strTemp1);
             this.FunCombine.AddStatement(strTemp2);
             var vbFor = VBFor.GetFor_i_0();

@@ -44,9 +44,9 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 case FileTypeFlag.EBOM_BOpt:
                 case FileTypeFlag.EBom_Doc:
                 case FileTypeFlag.EBom_Design:
-                    // An empty or missing Expand value counts the same as "Y", so these bill types
-                    // expand unless the title says otherwise.
-                    if (string.IsNullOrEmpty(_excelData.Title.Expand))
+                    // An empty or missing Expand value, or no title at all, counts the same as "Y",
+                    // so these bill types expand unless the title says otherwise.
+                    if (_excelData.Title == null || string.IsNullOrEmpty(_excelData.Title.Expand))
                     {
                         Expand = 1;
                     }

@@ -45,7 +45,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 string fileFullPath
                     = null;
                 // An empty or "1" save location uses the configured file path; any other value, or
-                // a null FileSave, goes to the custom directory branch.
+                // a null FileSave, goes to the custom directory branch (the workbook's folder when
+                // no custom location is set).
                 if (eBomSett.FileSave != null &&
                     (eBomSett.FileSave.SaveLocation == "1" || string.IsNullOrWhiteSpace(eBomSett.FileSave.SaveLocation)))
                 {
@@ -56,8 +57,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                     // saveDir stays "." unless this branch runs, and it is also the output
                     // directory for CompileClassToFile.
                     saveDir =
-                        GetSaveDir(eBomSett.FileSave.CustomSaveLoc,
-                                    eBomSett.FileSave.CustomSaveLocRG,
+                        GetSaveDir(eBomSett.FileSave?.CustomSaveLoc,
+                                    eBomSett.FileSave?.CustomSaveLocRG,
                                     this.EditorInterface.Document);
                     fileFullPath = saveDir + "\\" + caption;
                 }
@@ -219,10 +220,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                     // time.
                     var bomStructure2 = info.DbProvider.ImportBomStructure(bomStructure);
                     UpdateStdPartThroughSession(bomStructure, bomStructure2);
-                    DbUtils.CopyNSColumn(bomStructure, new BomStructure
-                    {
-                        DocumentInfo = documentInfoDto
-                    });
+                    DbUtils.CopyNSColumn(bomStructure, bomStructure2);
 
                     bomStructure2.DocumentInfo = documentInfoDto;
                     info.DbProvider.ImportBomStructure(bomStructure2);

@@ -82,6 +82,23 @@ namespace EBomAddIn.Tests
             Assert.Single((List<string>)_addin.SharedVariables["CreateGenFiles"], classFile);
         }
 
+        [Fact]
+        public void SettingsWithoutFileSaveWriteTheFilesBesideTheWorkbook()
+        {
+            ChangeConfig(c => ((JObject)c["Setting"]).Remove("FileSave"));
+            Save();
+            Assert.True(File.Exists(Path.Combine(_dir, "EBom100.vb")));
+            Assert.Contains("[Draws]", File.ReadAllText(Path.Combine(_dir, "EBom.rawdata.txt")));
+        }
+
+        [Fact]
+        public void SheetWithoutTitleExpandsAndUploadsTheStructure()
+        {
+            ChangeConfig(c => c["Ranges"].First(r => (string)r["RangeFullInfo"]["FindName"] == "Title").Remove());
+            Assert.Equal(1, Save().Expand);
+            Assert.Equal(9, Stored().Single().Items.Count);
+        }
+
         [Theory]
         [InlineData(467, true)]
         [InlineData(465, false)]

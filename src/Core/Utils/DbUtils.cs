@@ -16,8 +16,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Core.Utils
         /// </summary>
         public static BomStructure TakeSnapshotForEBom(this EBomSingleEntity entity)
         {
-            var number = string.IsNullOrWhiteSpace(entity.Title.DocumentNo) ? entity.Title.DrawingNo : entity.Title.DocumentNo;
-            var structure = new BomStructure { DocumentInfo = new DocumentInfoDto { Number = number, Revision = entity.Title.Revision } };
+            var number = entity.Title == null ? null : string.IsNullOrWhiteSpace(entity.Title.DocumentNo) ? entity.Title.DrawingNo : entity.Title.DocumentNo;
+            var structure = new BomStructure { DocumentInfo = new DocumentInfoDto { Number = number, Revision = entity.Title?.Revision } };
             foreach (var component in entity.BomTableEntitys)
             {
                 structure.Items.Add(new BomItemDto { Number = component.ComponentNo, ParentNumber = number, Qty = 1 });
