@@ -177,7 +177,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                     this.ClassObject.AddFucntion(item.Value);
                     // Rows whose IfElseKey equals this key; tcis[0] is taken as the representative
                     // row, so at least one match is assumed.
-                    var tcis = listEnt.Where(pppppppppp => selector.IfElseKey.FetchValue(pppppppppp) as string == item.Key).ToList();
+                    var tcis = listEnt.Where(component => selector.IfElseKey.FetchValue(component) as string == item.Key).ToList();
                     //添加注释
                     item.Value.Annotation =
                         new VBStatementAnnotation(
@@ -230,10 +230,10 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                             // The index assumes dicPartInfoChanges comes back in the same order
                             // and count as ls, so the n-th function belongs to ls[n].
                             ApplyToIndex = 0;
-                            foreach (var item415 in dicPartInfoChanges)
+                            foreach (var partItem in dicPartInfoChanges)
                             {
-                                this.ClassObject.AddFucntion(item415.Value);
-                                item415.Value.Annotation =
+                                this.ClassObject.AddFucntion(partItem.Value);
+                                partItem.Value.Annotation =
                                     new VBStatementAnnotation(
                                         new GenAnnotationInfoForEntity(
                                             rgp.RangeFullInfo.Name,
@@ -241,7 +241,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                                 // Each item starts as a new BOM item; its TempParams, write-back
                                 // code and associated range code are set before it is added, so
                                 // this order matters.
-                                item415.Value.AddStatement(new VBStatementConst(VBCodeGenMisc.Assigment(biPII.GetFullName(true), bPII.NewBomItem())));
+                                partItem.Value.AddStatement(new VBStatementConst(VBCodeGenMisc.Assigment(biPII.GetFullName(true), bPII.NewBomItem())));
                                 if (!string.IsNullOrEmpty(ls[ApplyToIndex].ParaTo))
                                 {
                                     // ParaTo is split on "," into pairs split on ">"; a "V:"
@@ -249,31 +249,31 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                                     // expression. For example "A>V:x" gives TempParams("A") = x.
                                     foreach (KeyValuePair<string, string> kvp in SerializationHelper.ParseParaTo(ls[ApplyToIndex].ParaTo, ",", ">"))
                                     {
-                                        item415.Value.AddStatement(new VBStatementConst(biPII.Name + ".TempParams(\"" + kvp.Key + "\") = " + (kvp.Value.StartsWith("V:") ? kvp.Value.Substring(2) : kvp.Value)));
+                                        partItem.Value.AddStatement(new VBStatementConst(biPII.Name + ".TempParams(\"" + kvp.Key + "\") = " + (kvp.Value.StartsWith("V:") ? kvp.Value.Substring(2) : kvp.Value)));
                                     }
                                 }
                                 //一个替代零组件信息需要生成回写信息
-                                this.CompileEBomPartInfo(ls[ApplyToIndex], rgp.RangeFullInfo.Name, item415.Value);
-                                this.CompileBomAssociateRange(ls[ApplyToIndex].DataConfigableRang, item415.Value);
-                                item415.Value.AddStatement(new VBStatementConst(bPII.AddBomItem()));
+                                this.CompileEBomPartInfo(ls[ApplyToIndex], rgp.RangeFullInfo.Name, partItem.Value);
+                                this.CompileBomAssociateRange(ls[ApplyToIndex].DataConfigableRang, partItem.Value);
+                                partItem.Value.AddStatement(new VBStatementConst(bPII.AddBomItem()));
                                 ApplyToIndex++;
                             }
                         }
                         if (lsv != null && lsv.Count > 0)
                         {
-                            foreach (var item7 in lsv)
+                            foreach (var subPart in lsv)
                             {
                                 item.Value.AddStatement(new VBStatementConst(VBCodeGenMisc.Assigment(biPII.GetFullName(true), bPII.NewBomItem())));
-                                if (!string.IsNullOrEmpty(item7.ParaTo))
+                                if (!string.IsNullOrEmpty(subPart.ParaTo))
                                 {
-                                    foreach (KeyValuePair<string, string> kvp in SerializationHelper.ParseParaTo(item7.ParaTo, ",", ">"))
+                                    foreach (KeyValuePair<string, string> kvp in SerializationHelper.ParseParaTo(subPart.ParaTo, ",", ">"))
                                     {
                                         item.Value.AddStatement(new VBStatementConst(biPII.Name + ".TempParams(\"" + kvp.Key + "\") = " + (kvp.Value.StartsWith("V:") ? kvp.Value.Substring(2) : kvp.Value)));
                                     }
                                 }
                                 //一个替代零组件信息需要生成回写信息
-                                this.CompileEBomPartInfo(item7, rgp.RangeFullInfo.Name, item.Value);
-                                this.CompileBomAssociateRange(item7.DataConfigableRang, item.Value);
+                                this.CompileEBomPartInfo(subPart, rgp.RangeFullInfo.Name, item.Value);
+                                this.CompileBomAssociateRange(subPart.DataConfigableRang, item.Value);
                                 item.Value.AddStatement(new VBStatementConst(bPII.AddBomItem()));
                             }
                         }

@@ -42,8 +42,8 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 if (!IsNeedToDeal())
                     continue;
 
-                VBStatementConst seeStmt = new VBStatementConst();
-                seeStmt.ConstStmt = VBCodeGenMisc.Assigment("PN", VBCodeGenMisc.StringLiteral(info.ComponentNo));
+                VBStatementConst pnStmt = new VBStatementConst();
+                pnStmt.ConstStmt = VBCodeGenMisc.Assigment("PN", VBCodeGenMisc.StringLiteral(info.ComponentNo));
                 string strValue = partNoInfo.FetchValue(info) as string;
 
                 // The first processed row opens the If, and every later row only adds an ElseIf to
@@ -54,14 +54,14 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                     tmpIfStmt = new VBIf();
                     tmpIfStmt.LogicExpression = GenLogicText(strValue, partNoInfo);
                     stmts.AddStatement(tmpIfStmt);
-                    tmpIfStmt.AddStatement(seeStmt);
+                    tmpIfStmt.AddStatement(pnStmt);
                     tmpIfStmt.Annotation = new VBStatementAnnotation(new GenAnnotationInfoForEntity(ExcelRangeName, info).GenAnnotation());
                 }
                 else
                 {
                     VBElseIf tmpElseIfStmt = new VBElseIf();
                     tmpElseIfStmt.LogicExpression = GenLogicText(strValue, partNoInfo);
-                    tmpElseIfStmt.AddStatement(seeStmt);
+                    tmpElseIfStmt.AddStatement(pnStmt);
                     tmpIfStmt.AddElseIf(tmpElseIfStmt);
                     tmpElseIfStmt.Annotation = new VBStatementAnnotation(new GenAnnotationInfoForEntity(ExcelRangeName, info).GenAnnotation());
                 }

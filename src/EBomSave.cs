@@ -61,11 +61,11 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 ExcelEntityRead excelRead = new ExcelEntityRead(Editor.RangeConfigInfo, (Dictionary<string, object>)Editor.CacheReadedData);
                 // The returned map must hold the Table, PartInfo and Title keys, or the lookups
                 // below throw KeyNotFoundException.
-                Dictionary<string, string> DgvalNameList = CommonMothed.GetFixedName(new string[] { "Table", "PartInfo", "Title" }, (int)FileType, Editor.RangeConfigInfo);
+                Dictionary<string, string> fixedNameList = CommonMothed.GetFixedName(new string[] { "Table", "PartInfo", "Title" }, (int)FileType, Editor.RangeConfigInfo);
 
-                strTableName = DgvalNameList["Table"];
-                strPartName = DgvalNameList["PartInfo"];
-                strTitle = DgvalNameList["Title"];
+                strTableName = fixedNameList["Table"];
+                strPartName = fixedNameList["PartInfo"];
+                strTitle = fixedNameList["Title"];
                
                 ListTable = (List<TableComponentInfo>)excelRead.GetDataEntity(strTableName);
                 ListPartInfo = (List<SubPartInfoEntity>)excelRead.GetDataEntity(strPartName);
