@@ -84,26 +84,25 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 //2.1 获取Draws1的map, rgMap
                 var rgMapDrawData = DataLibUtil.GetDrawDataSaveMap(eBomSett.RawDataInfo.DrawDesc.DrawSaveMap);
                 //2.2 保存
-                var draw =
-                    this.SaveEntToFile(
-                        excelData,
-                        DataLibUtil.GetStructName(eBomSett.RawDataInfo.DrawDesc.DrawSaveMap),
-                        fileFullPath,
-                        this.EditorInterface.Info,
-                        this.EditorInterface.Document,
-                        AddinModule.CurrentRoleEnvironment.PartNumber,
-                        AddinModule.CurrentRoleEnvironment.UserName,
-                        "Draws",
-                        rgMapDrawData,
-                        typeof(DataTableComponentInfoBase),
-                        eBomSett.DocumentStatusMark);
+                this.SaveEntToFile(
+                    excelData,
+                    DataLibUtil.GetStructName(eBomSett.RawDataInfo.DrawDesc.DrawSaveMap),
+                    fileFullPath,
+                    this.EditorInterface.Info,
+                    this.EditorInterface.Document,
+                    AddinModule.CurrentRoleEnvironment.PartNumber,
+                    AddinModule.CurrentRoleEnvironment.UserName,
+                    "Draws",
+                    rgMapDrawData,
+                    typeof(DataTableComponentInfoBase),
+                    eBomSett.DocumentStatusMark);
             }
 
             // Runs whether or not raw data was saved.
             CallResult = this.CompileClassToFile(this.EditorInterface.Info, this.EditorInterface.Document, saveDir, false);
 
             //为了添加节点和zip打包，将生成的文件目录存入共享变量CreateGenFiles
-            if (this.EditorInterface.KindType != null && (int)this.EditorInterface.KindType == (int)CurrentAddInFunction.EBOMBrowse)
+            if (this.EditorInterface.KindType != null && this.EditorInterface.KindType == (int)CurrentAddInFunction.EBOMBrowse)
             {
                 // Any earlier file list is replaced so later packaging sees only this run's files;
                 // the config file comes first.

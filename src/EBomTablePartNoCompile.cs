@@ -61,13 +61,12 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
                 }
                    
                 string strValue = infoPpno.FetchValue(info) as string;
-                EntityBase entity = info;
                 // The sub name comes from the row range, so prefix "F", X 3 and Y 7 give "Fr3to7".
-                VBFunction func = new VBFunction(string.Format("{0}r{1}to{2}",FunPrefix, entity.RowRange.X, entity.RowRange.Y));
+                VBFunction func = new VBFunction(string.Format("{0}r{1}to{2}",FunPrefix, info.RowRange.X, info.RowRange.Y));
                 func.IsSub = true;
                 VBStatement callStmt = func.GenCallStatement();
                 func.Annotation = new VBStatementAnnotation(
-                                        new GenAnnotationInfoForEntity(ExcelRangeName, entity).GenAnnotation(),
+                                        new GenAnnotationInfoForEntity(ExcelRangeName, info).GenAnnotation(),
                                         new string[] { string.Format(" {1}Function:{0}{2}", func.Name, "{", "}") });
 
                 #region 判断条件
@@ -104,7 +103,7 @@ namespace Jalnovik.EDS.ExcelAddIn.Business.EBOM
             else
             {
                 VBElse elseStatement = new VBElse();             
-                GenElseStmt(infoPpno, elseStatement as VBCompoundStatement);
+                GenElseStmt(infoPpno, elseStatement);
                 mainIfStmt.Else = elseStatement;
             }
             return retVal;
