@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Jalnovik.EDS.ExcelAddIn;
 using Jalnovik.EDS.ExcelAddIn.Business.Base;
+using Jalnovik.EDS.ExcelAddIn.Core;
 using Jalnovik.EDS.ExcelAddIn.Core.Global;
 using Jalnovik.EGI.PlatformService.Contract.Dto;
 using Microsoft.Office.Interop.Excel;
@@ -101,7 +102,7 @@ namespace EBomAddIn.Tests
 
         [Theory]
         [InlineData(467, true)]
-        [InlineData(465, false)]
+        [InlineData((int)CurrentAddInFunction.EBOMBrowse, false)]
         public void OnlyKinds466And467WriteTheFilterDllText(int kindType, bool written)
         {
             ChangeConfig(c =>
